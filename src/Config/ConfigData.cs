@@ -1,0 +1,48 @@
+using SharpDX.DirectInput;
+using System.IO;
+using QuickEscaper3.Game.Input;
+
+namespace QuickEscaper3.Game.Config
+{
+	/// <summary>
+	/// Key bindings are kept in config.txt as one Key name per line, in UseKeyButton enum order.
+	/// </summary>
+	internal static class ConfigData
+	{
+		private const string path = "config.txt";
+
+		public static void Load()
+		{
+			// With no file, the current bindings are kept.
+			if (!File.Exists("config.txt"))
+			{
+				return;
+			}
+			using (StreamReader streamReader = new StreamReader("config.txt"))
+			{
+				UseKeyButton[] values = EnumHelper.GetValues<UseKeyButton>();
+				for (int i = 0; i < values.Length; i++)
+				{
+					UseKeyButton value = values[i];
+					// Lines map to buttons by position. Reordering or adding a UseKeyButton shifts
+					// which line belongs to which button.
+					UseKeyButtonEx.GetAtt(value).NowKey = EnumHelper.Parse<Key>(streamReader.ReadLine());
+				}
+			}
+		}
+
+		public static void Save()
+		{
+			// Overwrites the file in the same order Load reads it.
+			using (StreamWriter streamWriter = new StreamWriter("config.txt"))
+			{
+				UseKeyButton[] values = EnumHelper.GetValues<UseKeyButton>();
+				for (int i = 0; i < values.Length; i++)
+				{
+					UseKeyButton value = values[i];
+					streamWriter.WriteLine(UseKeyButtonEx.GetAtt(value).NowKey);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,230 @@
+using SharpDX;
+using QuickEscaper3.Game.GUI;
+using QuickEscaper3.Game.Input;
+
+namespace QuickEscaper3.Game.GUI
+{
+	/// <summary>
+	/// Key rebinding screen. The flag steps Not → Start → Changing → End → Not, so the press that
+	/// picks a row is never also read as the new binding.
+	/// </summary>
+	internal sealed class ConfigScene : Scene
+	{
+		/// <summary>
+		/// Not means the menu list gets input. Every other value means a rebind is in progress and
+		/// the menu is skipped.
+		/// </summary>
+		private enum ConfigFlag
+		{
+			Not,
+			Start,
+			Changing,
+			End
+		}
+
+		/// <summary>
+		/// Menu row whose text is rebuilt from the current binding on every read, so a rebind shows
+		/// without rebuilding the row.
+		/// </summary>
+		private sealed class KeyConfigMenu : TextMenu
+		{
+			public string Header
+			{
+				get;
+				private set;
+			}
+
+			/// <summary>
+			/// Null for rows that do not rebind a key, such as the back row.
+			/// </summary>
+			public UseKeyButton? ChangeKey
+			{
+				get;
+				private set;
+			}
+
+			public override string Text
+			{
+				get
+				{
+					string text = this.Header;
+					if (this.ChangeKey != null)
+					{
+						text += " : " + UseKeyButtonEx.GetAtt(this.ChangeKey.Value).NowKey;
+					}
+					return text;
+				}
+				set
+				{
+					// Text is always derived from Header and ChangeKey, so assigning it throws.
+					throw new System.MethodAccessException("setterは使用禁止");
+				}
+			}
+
+			public KeyConfigMenu(string header, UseKeyButton? changeKey)
+			{
+				this.Header = header;
+				this.ChangeKey = changeKey;
+			}
+		}
+
+		private ConfigFlag flag;
+		private TextMenuList<ConfigScene.KeyConfigMenu> menuList = new TextMenuList<ConfigScene.KeyConfigMenu>();
+
+		public ConfigScene()
+		{
+			this.menuList.List.Add(this.CreateUpKeyMenu());
+			this.menuList.List.Add(this.CreateDownKeyMenu());
+			this.menuList.List.Add(this.CreateLeftKeyMenu());
+			this.menuList.List.Add(this.CreateRightKeyMenu());
+			this.menuList.List.Add(this.CreateOkayAndJumpKeyMenu());
+			this.menuList.List.Add(this.CreateAttackKeyMenu());
+			this.menuList.List.Add(this.CreatePauseKeyMenu());
+			this.menuList.List.Add(this.CreateBackMenu());
+		}
+
+		private ConfigScene.KeyConfigMenu CreateUpKeyMenu()
+		{
+			// Every key row shares the same Select action. Which button changes comes from the
+			// selected row's ChangeKey when the next key is pressed.
+			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("上キー", new UseKeyButton?(UseKeyButton.Up));
+			keyConfigMenu.Point = new Vector2(50f, 70f);
+			keyConfigMenu.Select = delegate
+			{
+				this.flag = ConfigScene.ConfigFlag.Start;
+			};
+			return keyConfigMenu;
+		}
+
+		private ConfigScene.KeyConfigMenu CreateDownKeyMenu()
+		{
+			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("下キー", new UseKeyButton?(UseKeyButton.Down));
+			keyConfigMenu.Point = new Vector2(50f, 100f);
+			keyConfigMenu.Select = delegate
+			{
+				this.flag = ConfigScene.ConfigFlag.Start;
+			};
+			return keyConfigMenu;
+		}
+
+		private ConfigScene.KeyConfigMenu CreateLeftKeyMenu()
+		{
+			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("左キー", new UseKeyButton?(UseKeyButton.Left));
+			keyConfigMenu.Point = new Vector2(50f, 130f);
+			keyConfigMenu.Select = delegate
+			{
+				this.flag = ConfigScene.ConfigFlag.Start;
+			};
+			return keyConfigMenu;
+		}
+
+		private ConfigScene.KeyConfigMenu CreateRightKeyMenu()
+		{
+			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("右キー", new UseKeyButton?(UseKeyButton.Right));
+			keyConfigMenu.Point = new Vector2(50f, 160f);
+			keyConfigMenu.Select = delegate
+			{
+				this.flag = ConfigScene.ConfigFlag.Start;
+			};
+			return keyConfigMenu;
+		}
+
+		private ConfigScene.KeyConfigMenu CreateOkayAndJumpKeyMenu()
+		{
+			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("決定キー", new UseKeyButton?(UseKeyButton.OkayAndJump));
+			keyConfigMenu.Point = new Vector2(210f, 70f);
+			keyConfigMenu.Select = delegate
+			{
+				this.flag = ConfigScene.ConfigFlag.Start;
+			};
+			return keyConfigMenu;
+		}
+
+		private ConfigScene.KeyConfigMenu CreateAttackKeyMenu()
+		{
+			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("攻撃キー", new UseKeyButton?(UseKeyButton.Attack));
+			keyConfigMenu.Point = new Vector2(210f, 100f);
+			keyConfigMenu.Select = delegate
+			{
+				this.flag = ConfigScene.ConfigFlag.Start;
+			};
+			return keyConfigMenu;
+		}
+
+		private ConfigScene.KeyConfigMenu CreatePauseKeyMenu()
+		{
+			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("一時停止キー", new UseKeyButton?(UseKeyButton.Pause));
+			keyConfigMenu.Point = new Vector2(210f, 160f);
+			keyConfigMenu.Select = delegate
+			{
+				this.flag = ConfigScene.ConfigFlag.Start;
+			};
+			return keyConfigMenu;
+		}
+
+		private ConfigScene.KeyConfigMenu CreateBackMenu()
+		{
+			// Has no ChangeKey, so selecting it leaves the scene instead of starting a rebind.
+			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("戻る", default(UseKeyButton?));
+			keyConfigMenu.Point = new Vector2(120f, 310f);
+			keyConfigMenu.Select = delegate
+			{
+				base.Display.Scene = new TitleScene();
+			};
+			return keyConfigMenu;
+		}
+
+		public override void Updata(KeyboardEvent e)
+		{
+			switch (this.flag)
+			{
+			// Waits until all keys are released, so the key that chose the row is not taken as the
+			// new binding.
+			case ConfigScene.ConfigFlag.Start:
+				if (!e.IsPress())
+				{
+					this.flag = ConfigScene.ConfigFlag.Changing;
+					return;
+				}
+				break;
+			// The first press after release becomes the new binding. ChangeKey.Value is non-null
+			// here because only key rows set Start.
+			case ConfigScene.ConfigFlag.Changing:
+				if (e.IsPress())
+				{
+					UseKeyButtonEx.GetAtt(this.menuList.SelectMenu.ChangeKey.Value).NowKey = e.GetPressKey();
+					this.flag = ConfigScene.ConfigFlag.End;
+					return;
+				}
+				break;
+			// Waits for release again before input goes back to the menu, so the new key does not
+			// also move or select in the menu.
+			case ConfigScene.ConfigFlag.End:
+				if (!e.IsPress())
+				{
+					this.flag = ConfigScene.ConfigFlag.Not;
+					return;
+				}
+				break;
+			// The menu list sees input only in the Not state.
+			default:
+				this.menuList.Updata(e);
+				break;
+			}
+		}
+
+		public override void Render(DisplayRenderer dr)
+		{
+			// The heading becomes a prompt while any rebind step is active.
+			if (this.flag == ConfigScene.ConfigFlag.Not)
+			{
+				dr.DrawTextNormal("・キー設定", Color.Lime, 100f, 20f);
+			}
+			else
+			{
+				dr.DrawTextNormal("・キーを押すと変更", Color.Lime, 100f, 20f);
+			}
+			this.menuList.Render(dr);
+		}
+	}
+}

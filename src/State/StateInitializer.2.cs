@@ -1,0 +1,625 @@
+using QuickEscaper3.Game.GUI;
+using QuickEscaper3.Game.Resource;
+using QuickEscaper3.Game.State;
+using SharpDX;
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace QuickEscaper3.Game.State
+{
+	/// <summary>
+	/// Holds the chosen mode and lays out each floor's player start, door, key, item and enemies.
+	/// </summary>
+	internal static class StateInitializer
+	{
+		public static string ModeString
+		{
+			get;
+			private set;
+		}
+
+		public static GameMode GameMode
+		{
+			get;
+			private set;
+		}
+
+		/// <summary>
+		/// Overwrites 結果.txt in the working directory at every game over. The returned text is what
+		/// was written, minus the line end.
+		/// </summary>
+		public static string Save()
+		{
+			string text = "";
+			using (StreamWriter streamWriter = new StreamWriter("結果.txt"))
+			{
+				text = text + "・" + ModeString + "でゲームオーバー\n\n";
+				text = text + PlayerState.Instance.NowFloorText + "に到達\n";
+				text += PlayerState.Instance.ScoreText;
+				streamWriter.WriteLine(text);
+			}
+			return text;
+		}
+
+		/// <summary>
+		/// Starts a new run: stores the mode name and GameMode, resets the player and clears every
+		/// floor object and shot.
+		/// </summary>
+		public static void Reset(string modeString, GameMode gameMode)
+		{
+			ModeString = modeString;
+			GameMode = gameMode;
+			PlayerState.Instance.Reset();
+			DoorState.Instance.Init();
+			KeyState.Instance.Init();
+			ItemState.Instance.Init();
+			EnemyState.List.Clear();
+			EnemyShot.List.Clear();
+		}
+
+		/// <summary>
+		/// Lays out the current floor. Shared objects are cleared first so nothing from the
+		/// previous floor remains. An unknown GameMode throws.
+		/// </summary>
+		public static void InitStartFloor()
+		{
+			PlayerState.Instance.InitFloorStartTime();
+			DoorState.Instance.Init();
+			KeyState.Instance.Init();
+			ItemState.Instance.Init();
+			EnemyState.List.Clear();
+			EnemyShot.List.Clear();
+			switch (GameMode)
+			{
+			case GameMode.Easy:
+				InitEasy();
+				break;
+			case GameMode.Medium:
+				InitMedium();
+				break;
+			case GameMode.Hard:
+				InitHard();
+				break;
+			case GameMode.VeryHard:
+				InitVeryHard();
+				break;
+			case GameMode.Last:
+				InitLast();
+				break;
+			default:
+				throw new System.NotImplementedException();
+			}
+			// Must run after the mode layout, since it checks the positions that layout chose.
+			PlayerNearObjectDelete();
+		}
+
+		/// <summary>
+		/// Floors 1 to 4 have fixed layouts and later floors are random. A fixed floor sets only
+		/// some fields; the rest keep their Init values.
+		/// </summary>
+		private static void InitEasy()
+		{
+			PlayerState instance = PlayerState.Instance;
+			DoorState instance2 = DoorState.Instance;
+			KeyState instance3 = KeyState.Instance;
+			ItemState instance4 = ItemState.Instance;
+			List<EnemyState> list = EnemyState.List;
+			int nowFloor = instance.NowFloor;
+			if (nowFloor == 1)
+			{
+				instance.X = 200f;
+				instance3.IsGet = false;
+				instance3.X = 100f;
+				instance2.X = 280f;
+			}
+			else if (nowFloor == 2)
+			{
+				instance.X = 360f;
+				list.Add(new EnemyState.Jumper
+				{
+					X = 140f
+				});
+				instance2.X = 20f;
+			}
+			else if (nowFloor == 3)
+			{
+				instance2.X = 200f;
+				instance4.IsGet = false;
+				instance4.ItemType = ItemType.TimeHeel;
+				instance4.X = 280f;
+			}
+			else if (nowFloor == 4)
+			{
+				list.Add(new EnemyState.WalkMan
+				{
+					Direction = Direction.Right,
+					X = 200f
+				});
+				instance2.X = 200f;
+				instance4.IsGet = false;
+				instance4.ItemType = ItemType.LifeHeel;
+				instance4.X = 280f;
+			}
+			else if (nowFloor > 4)
+			{
+				// IsGet true marks the item as already taken, the same flag PlayerNearObjectDelete
+				// uses. The item is gone whenever the roll exceeds 20.
+				instance4.IsGet = (Randomizer.GetNum(101) > 20);
+				instance4.X = Randomizer.GetRandomX(instance4);
+				int num = Randomizer.GetNum(2);
+				switch (num)
+				{
+				case 0:
+					instance4.ItemType = ItemType.TimeHeel;
+					break;
+				case 1:
+					instance4.ItemType = ItemType.LifeHeel;
+					break;
+				}
+				// Low life overrides the roll: a LifeHeel is always placed.
+				if (instance.IsLifeFew)
+				{
+					instance4.IsGet = false;
+					instance4.ItemType = ItemType.LifeHeel;
+				}
+				instance2.X = Randomizer.GetRandomX(instance2);
+				instance3.X = Randomizer.GetRandomX(instance3);
+				// The key starts taken when the roll is below 20.
+				instance3.IsGet = (Randomizer.GetNum(101) < 20);
+				// Adds one enemy on roughly half the floors, picked from four kinds.
+				if (Randomizer.GetNum(101) < 50)
+				{
+					EnemyState enemyState = null;
+					num = Randomizer.GetNum(4);
+					switch (num)
+					{
+					case 0:
+						enemyState = new EnemyState.Jumper();
+						break;
+					case 1:
+						enemyState = new EnemyState.WalkMan();
+						break;
+					case 2:
+						enemyState = new EnemyState.FatWalkMan();
+						break;
+					case 3:
+						enemyState = new EnemyState.Cannon();
+						break;
+					}
+					list.Add(enemyState);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Floor 0 is a fixed start and every later floor is random. The pools hold three item
+		/// kinds and eight enemy kinds.
+		/// </summary>
+		private static void InitMedium()
+		{
+			PlayerState instance = PlayerState.Instance;
+			DoorState instance2 = DoorState.Instance;
+			KeyState instance3 = KeyState.Instance;
+			ItemState instance4 = ItemState.Instance;
+			List<EnemyState> list = EnemyState.List;
+			int nowFloor = instance.NowFloor;
+			if (nowFloor == 0)
+			{
+				instance.X = 20f;
+				instance2.X = 280f;
+				return;
+			}
+			instance4.IsGet = (Randomizer.GetNum(101) < 20);
+			instance4.X = Randomizer.GetRandomX(instance4);
+			int num = Randomizer.GetNum(3);
+			switch (num)
+			{
+			case 0:
+				instance4.ItemType = ItemType.TimeHeel;
+				break;
+			case 1:
+				instance4.ItemType = ItemType.LifeHeel;
+				break;
+			case 2:
+				instance4.ItemType = ItemType.ScoreUp0;
+				break;
+			}
+			if (instance.IsLifeFew)
+			{
+				instance4.IsGet = false;
+				instance4.ItemType = ItemType.LifeHeel;
+			}
+			instance2.X = Randomizer.GetRandomX(instance2);
+			instance3.X = Randomizer.GetRandomX(instance3);
+			// The key starts taken when the roll exceeds 40.
+			instance3.IsGet = (Randomizer.GetNum(101) > 40);
+			if (Randomizer.GetNum(101) < 50)
+			{
+				EnemyState enemyState = null;
+				num = Randomizer.GetNum(8);
+				switch (num)
+				{
+				case 0:
+					enemyState = new EnemyState.Jumper();
+					break;
+				case 1:
+					enemyState = new EnemyState.WalkMan();
+					break;
+				case 2:
+					enemyState = new EnemyState.FatWalkMan();
+					break;
+				case 3:
+					enemyState = new EnemyState.Cannon();
+					break;
+				case 4:
+					enemyState = new EnemyState.ShieldMan();
+					break;
+				case 5:
+					enemyState = new EnemyState.Wheel();
+					break;
+				case 6:
+					enemyState = new EnemyState.ItemMimic();
+					break;
+				case 7:
+					enemyState = new EnemyState.DoorMimic();
+					break;
+				}
+				list.Add(enemyState);
+			}
+		}
+
+		/// <summary>
+		/// Door, item and key also get a random facing. There are six item kinds, and one enemy
+		/// from twelve appears when the roll is below 70.
+		/// </summary>
+		private static void InitHard()
+		{
+			PlayerState instance = PlayerState.Instance;
+			DoorState instance2 = DoorState.Instance;
+			KeyState instance3 = KeyState.Instance;
+			ItemState instance4 = ItemState.Instance;
+			List<EnemyState> list = EnemyState.List;
+			int nowFloor = instance.NowFloor;
+			if (nowFloor == 0)
+			{
+				instance.X = 20f;
+				instance2.X = 280f;
+				instance2.Direction = Randomizer.GetDirection();
+				return;
+			}
+			instance4.IsGet = (Randomizer.GetNum(101) < 20);
+			instance4.X = Randomizer.GetRandomX(instance4);
+			instance4.Direction = Randomizer.GetDirection();
+			int num = Randomizer.GetNum(6);
+			switch (num)
+			{
+			case 0:
+				instance4.ItemType = ItemType.TimeHeel;
+				break;
+			case 1:
+				instance4.ItemType = ItemType.LifeHeel;
+				break;
+			case 2:
+				instance4.ItemType = ItemType.ScoreUp0;
+				break;
+			case 3:
+				instance4.ItemType = ItemType.ScoreUp1;
+				break;
+			case 4:
+				instance4.ItemType = ItemType.LifeHeelMax;
+				break;
+			case 5:
+				instance4.ItemType = ItemType.LifePinch;
+				break;
+			}
+			if (instance.IsLifeFew)
+			{
+				instance4.IsGet = false;
+				instance4.ItemType = ItemType.LifeHeel;
+			}
+			instance2.X = Randomizer.GetRandomX(instance2);
+			instance2.Direction = Randomizer.GetDirection();
+			instance3.X = Randomizer.GetRandomX(instance3);
+			instance3.Direction = Randomizer.GetDirection();
+			// The key starts taken only when the roll exceeds 80.
+			instance3.IsGet = (Randomizer.GetNum(101) > 80);
+			if (Randomizer.GetNum(101) < 70)
+			{
+				EnemyState enemyState = null;
+				num = Randomizer.GetNum(12);
+				switch (num)
+				{
+				case 0:
+					enemyState = new EnemyState.Jumper();
+					break;
+				case 1:
+					enemyState = new EnemyState.WalkMan();
+					break;
+				case 2:
+					enemyState = new EnemyState.FatWalkMan();
+					break;
+				case 3:
+					enemyState = new EnemyState.Cannon();
+					break;
+				case 4:
+					enemyState = new EnemyState.ShieldMan();
+					break;
+				case 5:
+					enemyState = new EnemyState.Wheel();
+					break;
+				case 6:
+					enemyState = new EnemyState.ItemMimic();
+					break;
+				case 7:
+					enemyState = new EnemyState.DoorMimic();
+					break;
+				case 8:
+					enemyState = new EnemyState.Ghost();
+					break;
+				case 9:
+					enemyState = new EnemyState.Satellite();
+					break;
+				case 10:
+					enemyState = new EnemyState.SwordMan();
+					break;
+				case 11:
+					enemyState = new EnemyState.Slime();
+					break;
+				}
+				list.Add(enemyState);
+			}
+		}
+
+		/// <summary>
+		/// The door is random even on floor 0 and the key is always present. Two independent rolls
+		/// give zero to two enemies.
+		/// </summary>
+		private static void InitVeryHard()
+		{
+			PlayerState instance = PlayerState.Instance;
+			DoorState instance2 = DoorState.Instance;
+			KeyState instance3 = KeyState.Instance;
+			ItemState instance4 = ItemState.Instance;
+			List<EnemyState> list = EnemyState.List;
+			int nowFloor = instance.NowFloor;
+			if (nowFloor == 0)
+			{
+				instance.X = 20f;
+				instance2.X = Randomizer.GetRandomX(instance2);
+				instance2.Direction = Randomizer.GetDirection();
+				return;
+			}
+			instance4.IsGet = (Randomizer.GetNum(101) < 20);
+			instance4.X = Randomizer.GetRandomX(instance4);
+			instance4.Direction = Randomizer.GetDirection();
+			int num = Randomizer.GetNum(8);
+			switch (num)
+			{
+			case 0:
+				instance4.ItemType = ItemType.TimeHeel;
+				break;
+			case 1:
+				instance4.ItemType = ItemType.LifeHeel;
+				break;
+			case 2:
+				instance4.ItemType = ItemType.ScoreUp0;
+				break;
+			case 3:
+				instance4.ItemType = ItemType.ScoreUp1;
+				break;
+			case 4:
+				instance4.ItemType = ItemType.ScoreUp2;
+				break;
+			case 5:
+				instance4.ItemType = ItemType.LifeHeelMax;
+				break;
+			case 6:
+				instance4.ItemType = ItemType.LifePinch;
+				break;
+			case 7:
+				instance4.ItemType = ItemType.ScoreMultipleUp;
+				break;
+			}
+			if (instance.IsLifeFew)
+			{
+				instance4.IsGet = false;
+				instance4.ItemType = ItemType.LifeHeel;
+			}
+			instance2.X = Randomizer.GetRandomX(instance2);
+			instance2.Direction = Randomizer.GetDirection();
+			instance3.X = Randomizer.GetRandomX(instance3);
+			instance3.Direction = Randomizer.GetDirection();
+			instance3.IsGet = false;
+			for (int i = 0; i < 2; i++)
+			{
+				if (Randomizer.GetNum(101) < 70)
+				{
+					EnemyState enemyState = null;
+					num = Randomizer.GetNum(12);
+					switch (num)
+					{
+					case 0:
+						enemyState = new EnemyState.Jumper();
+						break;
+					case 1:
+						enemyState = new EnemyState.WalkMan();
+						break;
+					case 2:
+						enemyState = new EnemyState.FatWalkMan();
+						break;
+					case 3:
+						enemyState = new EnemyState.Cannon();
+						break;
+					case 4:
+						enemyState = new EnemyState.ShieldMan();
+						break;
+					case 5:
+						enemyState = new EnemyState.Wheel();
+						break;
+					case 6:
+						enemyState = new EnemyState.ItemMimic();
+						break;
+					case 7:
+						enemyState = new EnemyState.DoorMimic();
+						break;
+					case 8:
+						enemyState = new EnemyState.Ghost();
+						break;
+					case 9:
+						enemyState = new EnemyState.Satellite();
+						break;
+					case 10:
+						enemyState = new EnemyState.SwordMan();
+						break;
+					case 11:
+						enemyState = new EnemyState.Slime();
+						break;
+					}
+					list.Add(enemyState);
+				}
+			}
+		}
+
+		/// <summary>
+		/// On floor 0 the player, door and key are all placed at random. Three independent rolls
+		/// give zero to three enemies.
+		/// </summary>
+		private static void InitLast()
+		{
+			PlayerState instance = PlayerState.Instance;
+			DoorState instance2 = DoorState.Instance;
+			KeyState instance3 = KeyState.Instance;
+			ItemState instance4 = ItemState.Instance;
+			List<EnemyState> list = EnemyState.List;
+			int nowFloor = instance.NowFloor;
+			if (nowFloor == 0)
+			{
+				instance.X = Randomizer.GetRandomX(instance);
+				instance2.X = Randomizer.GetRandomX(instance2);
+				instance2.Direction = Randomizer.GetDirection();
+				instance3.X = Randomizer.GetRandomX(instance3);
+				return;
+			}
+			instance4.IsGet = (Randomizer.GetNum(101) < 20);
+			instance4.X = Randomizer.GetRandomX(instance4);
+			instance4.Direction = Randomizer.GetDirection();
+			int num = Randomizer.GetNum(8);
+			switch (num)
+			{
+			case 0:
+				instance4.ItemType = ItemType.TimeHeel;
+				break;
+			case 1:
+				instance4.ItemType = ItemType.LifeHeel;
+				break;
+			case 2:
+				instance4.ItemType = ItemType.ScoreUp0;
+				break;
+			case 3:
+				instance4.ItemType = ItemType.ScoreUp1;
+				break;
+			case 4:
+				instance4.ItemType = ItemType.ScoreUp2;
+				break;
+			case 5:
+				instance4.ItemType = ItemType.LifeHeelMax;
+				break;
+			case 6:
+				instance4.ItemType = ItemType.LifePinch;
+				break;
+			case 7:
+				instance4.ItemType = ItemType.ScoreMultipleUp;
+				break;
+			}
+			if (instance.IsLifeFew)
+			{
+				instance4.IsGet = false;
+				instance4.ItemType = ItemType.LifeHeel;
+			}
+			instance2.X = Randomizer.GetRandomX(instance2);
+			instance2.Direction = Randomizer.GetDirection();
+			instance3.X = Randomizer.GetRandomX(instance3);
+			instance3.Direction = Randomizer.GetDirection();
+			instance3.IsGet = false;
+			for (int i = 0; i < 3; i++)
+			{
+				if (Randomizer.GetNum(101) < 70)
+				{
+					EnemyState enemyState = null;
+					num = Randomizer.GetNum(12);
+					switch (num)
+					{
+					case 0:
+						enemyState = new EnemyState.Jumper();
+						break;
+					case 1:
+						enemyState = new EnemyState.WalkMan();
+						break;
+					case 2:
+						enemyState = new EnemyState.FatWalkMan();
+						break;
+					case 3:
+						enemyState = new EnemyState.Cannon();
+						break;
+					case 4:
+						enemyState = new EnemyState.ShieldMan();
+						break;
+					case 5:
+						enemyState = new EnemyState.Wheel();
+						break;
+					case 6:
+						enemyState = new EnemyState.ItemMimic();
+						break;
+					case 7:
+						enemyState = new EnemyState.DoorMimic();
+						break;
+					case 8:
+						enemyState = new EnemyState.Ghost();
+						break;
+					case 9:
+						enemyState = new EnemyState.Satellite();
+						break;
+					case 10:
+						enemyState = new EnemyState.SwordMan();
+						break;
+					case 11:
+						enemyState = new EnemyState.Slime();
+						break;
+					}
+					list.Add(enemyState);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Marks the key and item taken and drops enemies overlapping the player's NearRect, so
+		/// nothing starts on top of the player.
+		/// </summary>
+		private static void PlayerNearObjectDelete()
+		{
+			PlayerState instance = PlayerState.Instance;
+			KeyState instance2 = KeyState.Instance;
+			ItemState instance3 = ItemState.Instance;
+			List<EnemyState> list = EnemyState.List;
+			if (instance.NearRect.Intersects(instance2.BodyRect))
+			{
+				instance2.IsGet = true;
+			}
+			if (instance.NearRect.Intersects(instance3.BodyRect))
+			{
+				instance3.IsGet = true;
+			}
+			for (int i = 0; i < list.Count; i++)
+			{
+				if (instance.NearRect.Intersects(list[i].BodyRect))
+				{
+					// Steps i back after RemoveAt so the element shifted into slot i is still
+					// checked.
+					list.RemoveAt(i);
+					i--;
+				}
+			}
+		}
+	}
+}
