@@ -506,11 +506,11 @@ namespace QuickEscaper3.Game.State
             {
                 if (!plWeapon.IsUsing) return;
 
-                // A guarding enemy still takes damage from a weapon without guard crush. With
+                // A guarding enemy always takes damage from a weapon with guard crush. Without
                 // guard crush it takes damage only when the weapon faces the same way as the
-                // enemy.
+                // enemy, that is from behind.
                 if (!IsPlayerAttackGuard) AddDamage(pl.Weapon.Power);
-                else if (!pl.Weapon.IsGuardCrush) { AddDamage(pl.Weapon.Power); }
+                else if (pl.Weapon.IsGuardCrush) { AddDamage(pl.Weapon.Power); }
                 else if (pl.Weapon.Direction == Direction) AddDamage(pl.Weapon.Power);
             }
         }
