@@ -55,8 +55,7 @@ namespace Game.Tests
             {
                 Play.Display.Scene = new ConfigScene();
                 Play.Key(Keys.Z, true);
-                Play.KeyboardFrame();
-                Play.KeyboardFrame();
+                for (int i = 0; i < 3; i++) Play.KeyboardFrame();
                 Assert.Equal(Key.Up, up.NowKey);
 
                 Play.Key(Keys.Z, false);
