@@ -496,10 +496,8 @@ namespace QuickEscaper3.Game.State
             plBody = pl.BodyRect;
             if (plBody.Intersects(Weapon.BodyRect))
             {
-                // The return also skips the player-weapon check when the enemy's weapon overlaps
-                // but is idle.
-                if (!Weapon.IsUsing) return;
-                pl.AddDamage();
+                // An idle enemy weapon does not hurt the player.
+                if (Weapon.IsUsing) pl.AddDamage();
             }
 
             if (plWeapon.BodyRect.Intersects(BodyRect))

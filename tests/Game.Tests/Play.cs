@@ -25,6 +25,8 @@ namespace Game.Tests
         {
             ReleaseAll();
             StateInitializer.Reset("テストモード", GameMode.Easy);
+            // The attack cooldown outlives a run; in the game its 15 frames pass long before the next one.
+            typeof(PlayerState).GetProperty("NotWeaponUseTime").SetValue(Player, 0);
         }
 
         /// <summary>Starts a run on Easy's first floor, as ModeSelectScene does.</summary>
@@ -80,12 +82,11 @@ namespace Game.Tests
             Step();
         }
 
-        /// <summary>Places an enemy, with its idle weapon out of the player's way, on the floor.</summary>
+        /// <summary>Places an enemy on the floor.</summary>
         public static T Enemy<T>(T enemy, float x, Direction direction) where T : EnemyState
         {
             enemy.X = x;
             enemy.Direction = direction;
-            enemy.Weapon.X = -100;
             EnemyState.List.Add(enemy);
             return enemy;
         }

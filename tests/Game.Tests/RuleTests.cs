@@ -200,15 +200,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GuardBlocksOnlyNormalAttacksFromTheFront()
+        public void AttacksKillEnemiesButGuardBlocksNormalAttacksFromTheFront()
         {
-            bool Hurts(bool spin, Direction enemyFacing)
+            bool Killed(EnemyState enemy, bool spin)
             {
                 Play.Reset();
                 Play.Start();
-                Play.Idle(15);
-                Play.Player.X = 200;
-                EnemyState enemy = Play.Enemy(new EnemyState.ShieldMan(), 222, enemyFacing);
+                EnemyState.List.Add(enemy);
+                Play.Player.X = enemy.X - 22;
                 if (spin)
                 {
                     Play.Set(UseKeyButton.Right, UseKeyState.Pressing);
@@ -220,10 +219,12 @@ namespace Game.Tests
                 return !EnemyState.List.Contains(enemy);
             }
 
-            Assert.False(Hurts(false, Direction.Left));
-            Assert.True(Hurts(false, Direction.Right));
-            Assert.True(Hurts(true, Direction.Left));
-            Assert.True(Hurts(true, Direction.Right));
+            Assert.False(Killed(new EnemyState.ShieldMan { X = 222, Direction = Direction.Left }, false));
+            Assert.True(Killed(new EnemyState.ShieldMan { X = 222, Direction = Direction.Right }, false));
+            Assert.True(Killed(new EnemyState.ShieldMan { X = 222, Direction = Direction.Left }, true));
+            Assert.True(Killed(new EnemyState.ShieldMan { X = 222, Direction = Direction.Right }, true));
+            // A cannon left where it spawned, its idle weapon under the player.
+            Assert.True(Killed(new EnemyState.Cannon(), false));
         }
 
         [Fact]
