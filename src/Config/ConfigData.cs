@@ -1,4 +1,5 @@
 using SharpDX.DirectInput;
+using System;
 using System.IO;
 using QuickEscaper3.Game.Input;
 
@@ -25,8 +26,13 @@ namespace QuickEscaper3.Game.Config
 				{
 					UseKeyButton value = values[i];
 					// Lines map to buttons by position. Reordering or adding a UseKeyButton shifts
-					// which line belongs to which button.
-					UseKeyButtonEx.GetAtt(value).NowKey = EnumHelper.Parse<Key>(streamReader.ReadLine());
+					// which line belongs to which button. A missing line or an unknown key name keeps
+					// the current binding.
+					Key key;
+					if (Enum.TryParse(streamReader.ReadLine(), out key))
+					{
+						UseKeyButtonEx.GetAtt(value).NowKey = key;
+					}
 				}
 			}
 		}

@@ -68,13 +68,14 @@ namespace QuickEscaper3.Game.Resource {
             //========================================
             // WICから画像ロード
             //========================================
-            using( FileStream fs = new FileStream( Path, FileMode.Open ) )
+            using( FileStream fs = new FileStream( Path, FileMode.Open, FileAccess.Read ) )
             using( ImagingFactory ifactory = new ImagingFactory() )
             using( BitmapDecoder decoder = new BitmapDecoder( ifactory, fs, DecodeOptions.CacheOnDemand ) )
+            using( BitmapFrameDecode frame = decoder.GetFrame( 0 ) )
             using( FormatConverter fc = new FormatConverter( ifactory ) ) {
                 // Converts the first frame to premultiplied 32-bit BGRA, the format Direct2D
                 // bitmaps accept here.
-                fc.Initialize( decoder.GetFrame( 0 ), PixelFormat.Format32bppPBGRA );
+                fc.Initialize( frame, PixelFormat.Format32bppPBGRA );
                 return Bitmap.FromWicBitmap( ( RenderTarget )dr.RenderTarget, fc );
             }
         }

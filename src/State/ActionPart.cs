@@ -29,12 +29,12 @@ namespace QuickEscaper3.Game.State {
             ItemState.Instance.Updata();
             DoorState.Instance.Updata( e, scene );
             KeyState.Instance.Updata();
-            // Counts are read each pass, so entries added during the loop are updated in the same
-            // frame.
-            for( int i = 0; i < EnemyShot.List.Count; i++ ) {
+            // Walked backwards, as a shot or an enemy may remove itself from its list while it
+            // updates.
+            for( int i = EnemyShot.List.Count - 1; i >= 0; i-- ) {
                 EnemyShot.List[ i ].Updata();
             }
-            for( int i = 0; i < EnemyState.List.Count; i++ ) {
+            for( int i = EnemyState.List.Count - 1; i >= 0; i-- ) {
                 EnemyState.List[ i ].Updata();
             }
         }

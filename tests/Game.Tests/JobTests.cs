@@ -21,6 +21,8 @@ namespace Game.Tests
         public void TitleMenuLeadsToModeSelectAndSettings()
         {
             Play.Display.Scene = new TitleScene();
+            // The title image loads while another program reads its file.
+            using (new FileStream("リソース/title.png", FileMode.Open, FileAccess.Read, FileShare.Read)) Play.Render();
             Play.Frame(UseKeyButton.OkayAndJump);
             Assert.IsType<ModeSelectScene>(Play.Display.Scene);
 

@@ -75,6 +75,12 @@ namespace Game.Tests
             keyboard.PreFilterMessage(ref message);
         }
 
+        /// <summary>Draws the current scene as Display does each frame.</summary>
+        public static void Render()
+        {
+            typeof(Display).GetMethod("Render", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Display, null);
+        }
+
         /// <summary>A frame as Display runs it: the keyboard is read, then the scene updates.</summary>
         public static void KeyboardFrame()
         {
