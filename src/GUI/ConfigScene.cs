@@ -1,6 +1,5 @@
-using SharpDX;
-using QuickEscaper3.Game.GUI;
 using QuickEscaper3.Game.Input;
+using SharpDX;
 
 namespace QuickEscaper3.Game.GUI
 {
@@ -69,7 +68,7 @@ namespace QuickEscaper3.Game.GUI
 		}
 
 		private ConfigFlag flag;
-		private TextMenuList<ConfigScene.KeyConfigMenu> menuList = new TextMenuList<ConfigScene.KeyConfigMenu>();
+		private TextMenuList<KeyConfigMenu> menuList = new TextMenuList<KeyConfigMenu>();
 
 		public ConfigScene()
 		{
@@ -83,89 +82,89 @@ namespace QuickEscaper3.Game.GUI
 			this.menuList.List.Add(this.CreateBackMenu());
 		}
 
-		private ConfigScene.KeyConfigMenu CreateUpKeyMenu()
+		private KeyConfigMenu CreateUpKeyMenu()
 		{
 			// Every key row shares the same Select action. Which button changes comes from the
 			// selected row's ChangeKey when the next key is pressed.
-			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("上キー", new UseKeyButton?(UseKeyButton.Up));
+			KeyConfigMenu keyConfigMenu = new KeyConfigMenu("上キー", UseKeyButton.Up);
 			keyConfigMenu.Point = new Vector2(50f, 70f);
 			keyConfigMenu.Select = delegate
 			{
-				this.flag = ConfigScene.ConfigFlag.Start;
+				this.flag = ConfigFlag.Start;
 			};
 			return keyConfigMenu;
 		}
 
-		private ConfigScene.KeyConfigMenu CreateDownKeyMenu()
+		private KeyConfigMenu CreateDownKeyMenu()
 		{
-			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("下キー", new UseKeyButton?(UseKeyButton.Down));
+			KeyConfigMenu keyConfigMenu = new KeyConfigMenu("下キー", UseKeyButton.Down);
 			keyConfigMenu.Point = new Vector2(50f, 100f);
 			keyConfigMenu.Select = delegate
 			{
-				this.flag = ConfigScene.ConfigFlag.Start;
+				this.flag = ConfigFlag.Start;
 			};
 			return keyConfigMenu;
 		}
 
-		private ConfigScene.KeyConfigMenu CreateLeftKeyMenu()
+		private KeyConfigMenu CreateLeftKeyMenu()
 		{
-			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("左キー", new UseKeyButton?(UseKeyButton.Left));
+			KeyConfigMenu keyConfigMenu = new KeyConfigMenu("左キー", UseKeyButton.Left);
 			keyConfigMenu.Point = new Vector2(50f, 130f);
 			keyConfigMenu.Select = delegate
 			{
-				this.flag = ConfigScene.ConfigFlag.Start;
+				this.flag = ConfigFlag.Start;
 			};
 			return keyConfigMenu;
 		}
 
-		private ConfigScene.KeyConfigMenu CreateRightKeyMenu()
+		private KeyConfigMenu CreateRightKeyMenu()
 		{
-			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("右キー", new UseKeyButton?(UseKeyButton.Right));
+			KeyConfigMenu keyConfigMenu = new KeyConfigMenu("右キー", UseKeyButton.Right);
 			keyConfigMenu.Point = new Vector2(50f, 160f);
 			keyConfigMenu.Select = delegate
 			{
-				this.flag = ConfigScene.ConfigFlag.Start;
+				this.flag = ConfigFlag.Start;
 			};
 			return keyConfigMenu;
 		}
 
-		private ConfigScene.KeyConfigMenu CreateOkayAndJumpKeyMenu()
+		private KeyConfigMenu CreateOkayAndJumpKeyMenu()
 		{
-			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("決定キー", new UseKeyButton?(UseKeyButton.OkayAndJump));
+			KeyConfigMenu keyConfigMenu = new KeyConfigMenu("決定キー", UseKeyButton.OkayAndJump);
 			keyConfigMenu.Point = new Vector2(210f, 70f);
 			keyConfigMenu.Select = delegate
 			{
-				this.flag = ConfigScene.ConfigFlag.Start;
+				this.flag = ConfigFlag.Start;
 			};
 			return keyConfigMenu;
 		}
 
-		private ConfigScene.KeyConfigMenu CreateAttackKeyMenu()
+		private KeyConfigMenu CreateAttackKeyMenu()
 		{
-			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("攻撃キー", new UseKeyButton?(UseKeyButton.Attack));
+			KeyConfigMenu keyConfigMenu = new KeyConfigMenu("攻撃キー", UseKeyButton.Attack);
 			keyConfigMenu.Point = new Vector2(210f, 100f);
 			keyConfigMenu.Select = delegate
 			{
-				this.flag = ConfigScene.ConfigFlag.Start;
+				this.flag = ConfigFlag.Start;
 			};
 			return keyConfigMenu;
 		}
 
-		private ConfigScene.KeyConfigMenu CreatePauseKeyMenu()
+		private KeyConfigMenu CreatePauseKeyMenu()
 		{
-			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("一時停止キー", new UseKeyButton?(UseKeyButton.Pause));
+			KeyConfigMenu keyConfigMenu = new KeyConfigMenu("一時停止キー", UseKeyButton.Pause);
 			keyConfigMenu.Point = new Vector2(210f, 160f);
 			keyConfigMenu.Select = delegate
 			{
-				this.flag = ConfigScene.ConfigFlag.Start;
+				this.flag = ConfigFlag.Start;
 			};
 			return keyConfigMenu;
 		}
 
-		private ConfigScene.KeyConfigMenu CreateBackMenu()
+		private KeyConfigMenu CreateBackMenu()
 		{
 			// Has no ChangeKey, so selecting it leaves the scene instead of starting a rebind.
-			ConfigScene.KeyConfigMenu keyConfigMenu = new ConfigScene.KeyConfigMenu("戻る", default(UseKeyButton?));
+			KeyConfigMenu keyConfigMenu = new KeyConfigMenu("戻る", null);
 			keyConfigMenu.Point = new Vector2(120f, 310f);
 			keyConfigMenu.Select = delegate
 			{
@@ -180,29 +179,29 @@ namespace QuickEscaper3.Game.GUI
 			{
 			// Waits until all keys are released, so the key that chose the row is not taken as the
 			// new binding.
-			case ConfigScene.ConfigFlag.Start:
+			case ConfigFlag.Start:
 				if (!e.IsPress())
 				{
-					this.flag = ConfigScene.ConfigFlag.Changing;
+					this.flag = ConfigFlag.Changing;
 					return;
 				}
 				break;
 			// The first press after release becomes the new binding. ChangeKey.Value is non-null
 			// here because only key rows set Start.
-			case ConfigScene.ConfigFlag.Changing:
+			case ConfigFlag.Changing:
 				if (e.IsPress())
 				{
 					UseKeyButtonEx.GetAtt(this.menuList.SelectMenu.ChangeKey.Value).NowKey = e.GetPressKey();
-					this.flag = ConfigScene.ConfigFlag.End;
+					this.flag = ConfigFlag.End;
 					return;
 				}
 				break;
 			// Waits for release again before input goes back to the menu, so the new key does not
 			// also move or select in the menu.
-			case ConfigScene.ConfigFlag.End:
+			case ConfigFlag.End:
 				if (!e.IsPress())
 				{
-					this.flag = ConfigScene.ConfigFlag.Not;
+					this.flag = ConfigFlag.Not;
 					return;
 				}
 				break;
@@ -216,7 +215,7 @@ namespace QuickEscaper3.Game.GUI
 		public override void Render(DisplayRenderer dr)
 		{
 			// The heading becomes a prompt while any rebind step is active.
-			if (this.flag == ConfigScene.ConfigFlag.Not)
+			if (this.flag == ConfigFlag.Not)
 			{
 				dr.DrawTextNormal("・キー設定", Color.Lime, 100f, 20f);
 			}

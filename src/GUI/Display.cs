@@ -2,8 +2,6 @@ using SharpDX;
 using SharpDX.Direct2D1;
 using SharpDX.DirectInput;
 using SharpDX.Windows;
-using QuickEscaper3.Game;
-using QuickEscaper3.Game.GUI;
 using QuickEscaper3.Game.Input;
 using QuickEscaper3.Game.Resource;
 using System;

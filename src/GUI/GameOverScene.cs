@@ -1,6 +1,4 @@
 using SharpDX;
-using QuickEscaper3.Game;
-using QuickEscaper3.Game.GUI;
 using QuickEscaper3.Game.Input;
 using QuickEscaper3.Game.State;
 

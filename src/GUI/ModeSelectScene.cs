@@ -1,5 +1,4 @@
 using SharpDX;
-using QuickEscaper3.Game.GUI;
 using QuickEscaper3.Game.Input;
 using QuickEscaper3.Game.State;
 

@@ -1,6 +1,4 @@
 namespace QuickEscaper3.Game.Resource {
-    using QuickEscaper3.Game.Resource;
-
 
     /// <summary>
     /// BitmapResourceの拡張メソッドを定義。

@@ -1,4 +1,3 @@
-using QuickEscaper3.Game.State;
 using QuickEscaper3.Game.GUI;
 using QuickEscaper3.Game.Input;
 using QuickEscaper3.Game.Resource;

@@ -1,8 +1,6 @@
 using SharpDX;
-using QuickEscaper3.Game;
 using QuickEscaper3.Game.GUI;
 using QuickEscaper3.Game.Resource;
-using QuickEscaper3.Game.State;
 using System;
 using System.Collections.Generic;
 using System.IO;
