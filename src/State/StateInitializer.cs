@@ -33,7 +33,7 @@ namespace QuickEscaper3.Game.State
 			string text = "";
 			using (StreamWriter streamWriter = new StreamWriter("結果.txt"))
 			{
-				text = text + "・" + StateInitializer.ModeString + "でゲームオーバー\n\n";
+				text = text + "・" + ModeString + "でゲームオーバー\n\n";
 				text = text + PlayerState.Instance.NowFloorText + "に到達\n";
 				text += PlayerState.Instance.ScoreText;
 				streamWriter.WriteLine(text);
@@ -47,8 +47,8 @@ namespace QuickEscaper3.Game.State
 		/// </summary>
 		public static void Reset(string modeString, GameMode gameMode)
 		{
-			StateInitializer.ModeString = modeString;
-			StateInitializer.GameMode = gameMode;
+			ModeString = modeString;
+			GameMode = gameMode;
 			PlayerState.Instance.Reset();
 			DoorState.Instance.Init();
 			KeyState.Instance.Init();
@@ -69,28 +69,28 @@ namespace QuickEscaper3.Game.State
 			ItemState.Instance.Init();
 			EnemyState.List.Clear();
 			EnemyShot.List.Clear();
-			switch (StateInitializer.GameMode)
+			switch (GameMode)
 			{
 			case GameMode.Easy:
-				StateInitializer.InitEasy();
+				InitEasy();
 				break;
 			case GameMode.Medium:
-				StateInitializer.InitMedium();
+				InitMedium();
 				break;
 			case GameMode.Hard:
-				StateInitializer.InitHard();
+				InitHard();
 				break;
 			case GameMode.VeryHard:
-				StateInitializer.InitVeryHard();
+				InitVeryHard();
 				break;
 			case GameMode.Last:
-				StateInitializer.InitLast();
+				InitLast();
 				break;
 			default:
 				throw new NotImplementedException();
 			}
 			// Must run after the mode layout, since it checks the positions that layout chose.
-			StateInitializer.PlayerNearObjectDelete();
+			PlayerNearObjectDelete();
 		}
 
 		/// <summary>
@@ -99,36 +99,36 @@ namespace QuickEscaper3.Game.State
 		/// </summary>
 		private static void InitEasy()
 		{
-			PlayerState instance = PlayerState.Instance;
-			DoorState instance2 = DoorState.Instance;
-			KeyState instance3 = KeyState.Instance;
-			ItemState instance4 = ItemState.Instance;
+			PlayerState player = PlayerState.Instance;
+			DoorState door = DoorState.Instance;
+			KeyState key = KeyState.Instance;
+			ItemState item = ItemState.Instance;
 			List<EnemyState> list = EnemyState.List;
-			int nowFloor = instance.NowFloor;
+			int nowFloor = player.NowFloor;
 			if (nowFloor == 1)
 			{
-				instance.X = 200f;
-				instance3.IsGet = false;
-				instance3.X = 100f;
-				instance2.X = 280f;
+				player.X = 200f;
+				key.IsGet = false;
+				key.X = 100f;
+				door.X = 280f;
 				return;
 			}
 			if (nowFloor == 2)
 			{
-				instance.X = 360f;
+				player.X = 360f;
 				list.Add(new EnemyState.Jumper
 				{
 					X = 140f
 				});
-				instance2.X = 20f;
+				door.X = 20f;
 				return;
 			}
 			if (nowFloor == 3)
 			{
-				instance2.X = 200f;
-				instance4.IsGet = false;
-				instance4.ItemType = ItemType.TimeHeel;
-				instance4.X = 280f;
+				door.X = 200f;
+				item.IsGet = false;
+				item.ItemType = ItemType.TimeHeel;
+				item.X = 280f;
 				return;
 			}
 			if (nowFloor == 4)
@@ -138,37 +138,37 @@ namespace QuickEscaper3.Game.State
 					Direction = Direction.Right,
 					X = 200f
 				});
-				instance2.X = 200f;
-				instance4.IsGet = false;
-				instance4.ItemType = ItemType.LifeHeel;
-				instance4.X = 280f;
+				door.X = 200f;
+				item.IsGet = false;
+				item.ItemType = ItemType.LifeHeel;
+				item.X = 280f;
 				return;
 			}
 			if (nowFloor > 4)
 			{
 				// IsGet true marks the item as already taken, the same flag PlayerNearObjectDelete
 				// uses to remove it. Here the item is gone whenever the roll exceeds 20.
-				instance4.IsGet = (Randomizer.GetNum(101) > 20);
-				instance4.X = Randomizer.GetRandomX(instance4);
+				item.IsGet = (Randomizer.GetNum(101) > 20);
+				item.X = Randomizer.GetRandomX(item);
 				switch (Randomizer.GetNum(2))
 				{
 				case 0:
-					instance4.ItemType = ItemType.TimeHeel;
+					item.ItemType = ItemType.TimeHeel;
 					break;
 				case 1:
-					instance4.ItemType = ItemType.LifeHeel;
+					item.ItemType = ItemType.LifeHeel;
 					break;
 				}
 				// Low life overrides the roll: a LifeHeel is always placed.
-				if (instance.IsLifeFew)
+				if (player.IsLifeFew)
 				{
-					instance4.IsGet = false;
-					instance4.ItemType = ItemType.LifeHeel;
+					item.IsGet = false;
+					item.ItemType = ItemType.LifeHeel;
 				}
-				instance2.X = Randomizer.GetRandomX(instance2);
-				instance3.X = Randomizer.GetRandomX(instance3);
+				door.X = Randomizer.GetRandomX(door);
+				key.X = Randomizer.GetRandomX(key);
 				// The key starts taken when the roll is below 20.
-				instance3.IsGet = (Randomizer.GetNum(101) < 20);
+				key.IsGet = (Randomizer.GetNum(101) < 20);
 				// Adds one enemy on roughly half the floors, picked from four kinds.
 				if (Randomizer.GetNum(101) < 50)
 				{
@@ -200,41 +200,41 @@ namespace QuickEscaper3.Game.State
 		/// </summary>
 		private static void InitMedium()
 		{
-			PlayerState instance = PlayerState.Instance;
-			DoorState instance2 = DoorState.Instance;
-			KeyState instance3 = KeyState.Instance;
-			ItemState instance4 = ItemState.Instance;
+			PlayerState player = PlayerState.Instance;
+			DoorState door = DoorState.Instance;
+			KeyState key = KeyState.Instance;
+			ItemState item = ItemState.Instance;
 			List<EnemyState> list = EnemyState.List;
-			int nowFloor = instance.NowFloor;
+			int nowFloor = player.NowFloor;
 			if (nowFloor == 0)
 			{
-				instance.X = 20f;
-				instance2.X = 280f;
+				player.X = 20f;
+				door.X = 280f;
 				return;
 			}
-			instance4.IsGet = (Randomizer.GetNum(101) < 20);
-			instance4.X = Randomizer.GetRandomX(instance4);
+			item.IsGet = (Randomizer.GetNum(101) < 20);
+			item.X = Randomizer.GetRandomX(item);
 			switch (Randomizer.GetNum(3))
 			{
 			case 0:
-				instance4.ItemType = ItemType.TimeHeel;
+				item.ItemType = ItemType.TimeHeel;
 				break;
 			case 1:
-				instance4.ItemType = ItemType.LifeHeel;
+				item.ItemType = ItemType.LifeHeel;
 				break;
 			case 2:
-				instance4.ItemType = ItemType.ScoreUp0;
+				item.ItemType = ItemType.ScoreUp0;
 				break;
 			}
-			if (instance.IsLifeFew)
+			if (player.IsLifeFew)
 			{
-				instance4.IsGet = false;
-				instance4.ItemType = ItemType.LifeHeel;
+				item.IsGet = false;
+				item.ItemType = ItemType.LifeHeel;
 			}
-			instance2.X = Randomizer.GetRandomX(instance2);
-			instance3.X = Randomizer.GetRandomX(instance3);
+			door.X = Randomizer.GetRandomX(door);
+			key.X = Randomizer.GetRandomX(key);
 			// The key starts taken when the roll exceeds 40.
-			instance3.IsGet = (Randomizer.GetNum(101) > 40);
+			key.IsGet = (Randomizer.GetNum(101) > 40);
 			if (Randomizer.GetNum(101) < 50)
 			{
 				EnemyState enemyState = null;
@@ -275,54 +275,54 @@ namespace QuickEscaper3.Game.State
 		/// </summary>
 		private static void InitHard()
 		{
-			PlayerState instance = PlayerState.Instance;
-			DoorState instance2 = DoorState.Instance;
-			KeyState instance3 = KeyState.Instance;
-			ItemState instance4 = ItemState.Instance;
+			PlayerState player = PlayerState.Instance;
+			DoorState door = DoorState.Instance;
+			KeyState key = KeyState.Instance;
+			ItemState item = ItemState.Instance;
 			List<EnemyState> list = EnemyState.List;
-			int nowFloor = instance.NowFloor;
+			int nowFloor = player.NowFloor;
 			if (nowFloor == 0)
 			{
-				instance.X = 20f;
-				instance2.X = 280f;
-				instance2.Direction = Randomizer.GetDirection();
+				player.X = 20f;
+				door.X = 280f;
+				door.Direction = Randomizer.GetDirection();
 				return;
 			}
-			instance4.IsGet = (Randomizer.GetNum(101) < 20);
-			instance4.X = Randomizer.GetRandomX(instance4);
-			instance4.Direction = Randomizer.GetDirection();
+			item.IsGet = (Randomizer.GetNum(101) < 20);
+			item.X = Randomizer.GetRandomX(item);
+			item.Direction = Randomizer.GetDirection();
 			switch (Randomizer.GetNum(6))
 			{
 			case 0:
-				instance4.ItemType = ItemType.TimeHeel;
+				item.ItemType = ItemType.TimeHeel;
 				break;
 			case 1:
-				instance4.ItemType = ItemType.LifeHeel;
+				item.ItemType = ItemType.LifeHeel;
 				break;
 			case 2:
-				instance4.ItemType = ItemType.ScoreUp0;
+				item.ItemType = ItemType.ScoreUp0;
 				break;
 			case 3:
-				instance4.ItemType = ItemType.ScoreUp1;
+				item.ItemType = ItemType.ScoreUp1;
 				break;
 			case 4:
-				instance4.ItemType = ItemType.LifeHeelMax;
+				item.ItemType = ItemType.LifeHeelMax;
 				break;
 			case 5:
-				instance4.ItemType = ItemType.LifePinch;
+				item.ItemType = ItemType.LifePinch;
 				break;
 			}
-			if (instance.IsLifeFew)
+			if (player.IsLifeFew)
 			{
-				instance4.IsGet = false;
-				instance4.ItemType = ItemType.LifeHeel;
+				item.IsGet = false;
+				item.ItemType = ItemType.LifeHeel;
 			}
-			instance2.X = Randomizer.GetRandomX(instance2);
-			instance2.Direction = Randomizer.GetDirection();
-			instance3.X = Randomizer.GetRandomX(instance3);
-			instance3.Direction = Randomizer.GetDirection();
+			door.X = Randomizer.GetRandomX(door);
+			door.Direction = Randomizer.GetDirection();
+			key.X = Randomizer.GetRandomX(key);
+			key.Direction = Randomizer.GetDirection();
 			// The key starts taken only when the roll exceeds 80.
-			instance3.IsGet = (Randomizer.GetNum(101) > 80);
+			key.IsGet = (Randomizer.GetNum(101) > 80);
 			if (Randomizer.GetNum(101) < 70)
 			{
 				EnemyState enemyState = null;
@@ -375,59 +375,59 @@ namespace QuickEscaper3.Game.State
 		/// </summary>
 		private static void InitVeryHard()
 		{
-			PlayerState instance = PlayerState.Instance;
-			DoorState instance2 = DoorState.Instance;
-			KeyState instance3 = KeyState.Instance;
-			ItemState instance4 = ItemState.Instance;
+			PlayerState player = PlayerState.Instance;
+			DoorState door = DoorState.Instance;
+			KeyState key = KeyState.Instance;
+			ItemState item = ItemState.Instance;
 			List<EnemyState> list = EnemyState.List;
-			int nowFloor = instance.NowFloor;
+			int nowFloor = player.NowFloor;
 			if (nowFloor == 0)
 			{
-				instance.X = 20f;
-				instance2.X = Randomizer.GetRandomX(instance2);
-				instance2.Direction = Randomizer.GetDirection();
+				player.X = 20f;
+				door.X = Randomizer.GetRandomX(door);
+				door.Direction = Randomizer.GetDirection();
 				return;
 			}
-			instance4.IsGet = (Randomizer.GetNum(101) < 20);
-			instance4.X = Randomizer.GetRandomX(instance4);
-			instance4.Direction = Randomizer.GetDirection();
+			item.IsGet = (Randomizer.GetNum(101) < 20);
+			item.X = Randomizer.GetRandomX(item);
+			item.Direction = Randomizer.GetDirection();
 			switch (Randomizer.GetNum(8))
 			{
 			case 0:
-				instance4.ItemType = ItemType.TimeHeel;
+				item.ItemType = ItemType.TimeHeel;
 				break;
 			case 1:
-				instance4.ItemType = ItemType.LifeHeel;
+				item.ItemType = ItemType.LifeHeel;
 				break;
 			case 2:
-				instance4.ItemType = ItemType.ScoreUp0;
+				item.ItemType = ItemType.ScoreUp0;
 				break;
 			case 3:
-				instance4.ItemType = ItemType.ScoreUp1;
+				item.ItemType = ItemType.ScoreUp1;
 				break;
 			case 4:
-				instance4.ItemType = ItemType.ScoreUp2;
+				item.ItemType = ItemType.ScoreUp2;
 				break;
 			case 5:
-				instance4.ItemType = ItemType.LifeHeelMax;
+				item.ItemType = ItemType.LifeHeelMax;
 				break;
 			case 6:
-				instance4.ItemType = ItemType.LifePinch;
+				item.ItemType = ItemType.LifePinch;
 				break;
 			case 7:
-				instance4.ItemType = ItemType.ScoreMultipleUp;
+				item.ItemType = ItemType.ScoreMultipleUp;
 				break;
 			}
-			if (instance.IsLifeFew)
+			if (player.IsLifeFew)
 			{
-				instance4.IsGet = false;
-				instance4.ItemType = ItemType.LifeHeel;
+				item.IsGet = false;
+				item.ItemType = ItemType.LifeHeel;
 			}
-			instance2.X = Randomizer.GetRandomX(instance2);
-			instance2.Direction = Randomizer.GetDirection();
-			instance3.X = Randomizer.GetRandomX(instance3);
-			instance3.Direction = Randomizer.GetDirection();
-			instance3.IsGet = false;
+			door.X = Randomizer.GetRandomX(door);
+			door.Direction = Randomizer.GetDirection();
+			key.X = Randomizer.GetRandomX(key);
+			key.Direction = Randomizer.GetDirection();
+			key.IsGet = false;
 			for (int i = 0; i < 2; i++)
 			{
 				if (Randomizer.GetNum(101) < 70)
@@ -483,60 +483,60 @@ namespace QuickEscaper3.Game.State
 		/// </summary>
 		private static void InitLast()
 		{
-			PlayerState instance = PlayerState.Instance;
-			DoorState instance2 = DoorState.Instance;
-			KeyState instance3 = KeyState.Instance;
-			ItemState instance4 = ItemState.Instance;
+			PlayerState player = PlayerState.Instance;
+			DoorState door = DoorState.Instance;
+			KeyState key = KeyState.Instance;
+			ItemState item = ItemState.Instance;
 			List<EnemyState> list = EnemyState.List;
-			int nowFloor = instance.NowFloor;
+			int nowFloor = player.NowFloor;
 			if (nowFloor == 0)
 			{
-				instance.X = Randomizer.GetRandomX(instance);
-				instance2.X = Randomizer.GetRandomX(instance2);
-				instance2.Direction = Randomizer.GetDirection();
-				instance3.X = Randomizer.GetRandomX(instance3);
+				player.X = Randomizer.GetRandomX(player);
+				door.X = Randomizer.GetRandomX(door);
+				door.Direction = Randomizer.GetDirection();
+				key.X = Randomizer.GetRandomX(key);
 				return;
 			}
-			instance4.IsGet = (Randomizer.GetNum(101) < 20);
-			instance4.X = Randomizer.GetRandomX(instance4);
-			instance4.Direction = Randomizer.GetDirection();
+			item.IsGet = (Randomizer.GetNum(101) < 20);
+			item.X = Randomizer.GetRandomX(item);
+			item.Direction = Randomizer.GetDirection();
 			switch (Randomizer.GetNum(8))
 			{
 			case 0:
-				instance4.ItemType = ItemType.TimeHeel;
+				item.ItemType = ItemType.TimeHeel;
 				break;
 			case 1:
-				instance4.ItemType = ItemType.LifeHeel;
+				item.ItemType = ItemType.LifeHeel;
 				break;
 			case 2:
-				instance4.ItemType = ItemType.ScoreUp0;
+				item.ItemType = ItemType.ScoreUp0;
 				break;
 			case 3:
-				instance4.ItemType = ItemType.ScoreUp1;
+				item.ItemType = ItemType.ScoreUp1;
 				break;
 			case 4:
-				instance4.ItemType = ItemType.ScoreUp2;
+				item.ItemType = ItemType.ScoreUp2;
 				break;
 			case 5:
-				instance4.ItemType = ItemType.LifeHeelMax;
+				item.ItemType = ItemType.LifeHeelMax;
 				break;
 			case 6:
-				instance4.ItemType = ItemType.LifePinch;
+				item.ItemType = ItemType.LifePinch;
 				break;
 			case 7:
-				instance4.ItemType = ItemType.ScoreMultipleUp;
+				item.ItemType = ItemType.ScoreMultipleUp;
 				break;
 			}
-			if (instance.IsLifeFew)
+			if (player.IsLifeFew)
 			{
-				instance4.IsGet = false;
-				instance4.ItemType = ItemType.LifeHeel;
+				item.IsGet = false;
+				item.ItemType = ItemType.LifeHeel;
 			}
-			instance2.X = Randomizer.GetRandomX(instance2);
-			instance2.Direction = Randomizer.GetDirection();
-			instance3.X = Randomizer.GetRandomX(instance3);
-			instance3.Direction = Randomizer.GetDirection();
-			instance3.IsGet = false;
+			door.X = Randomizer.GetRandomX(door);
+			door.Direction = Randomizer.GetDirection();
+			key.X = Randomizer.GetRandomX(key);
+			key.Direction = Randomizer.GetDirection();
+			key.IsGet = false;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Randomizer.GetNum(101) < 70)
@@ -592,21 +592,21 @@ namespace QuickEscaper3.Game.State
 		/// </summary>
 		private static void PlayerNearObjectDelete()
 		{
-			PlayerState instance = PlayerState.Instance;
-			KeyState instance2 = KeyState.Instance;
-			ItemState instance3 = ItemState.Instance;
+			PlayerState player = PlayerState.Instance;
+			KeyState key = KeyState.Instance;
+			ItemState item = ItemState.Instance;
 			List<EnemyState> list = EnemyState.List;
-			if (instance.NearRect.Intersects(instance2.BodyRect))
+			if (player.NearRect.Intersects(key.BodyRect))
 			{
-				instance2.IsGet = true;
+				key.IsGet = true;
 			}
-			if (instance.NearRect.Intersects(instance3.BodyRect))
+			if (player.NearRect.Intersects(item.BodyRect))
 			{
-				instance3.IsGet = true;
+				item.IsGet = true;
 			}
 			for (int i = 0; i < list.Count; i++)
 			{
-				if (instance.NearRect.Intersects(list[i].BodyRect))
+				if (player.NearRect.Intersects(list[i].BodyRect))
 				{
 					// Steps i back after RemoveAt so the element shifted into slot i is still
 					// checked.
