@@ -15,16 +15,14 @@ namespace QuickEscaper3.Game.Config
 		public static void Load()
 		{
 			// With no file, the current bindings are kept.
-			if (!File.Exists("config.txt"))
+			if (!File.Exists(path))
 			{
 				return;
 			}
-			using (StreamReader streamReader = new StreamReader("config.txt"))
+			using (StreamReader streamReader = new StreamReader(path))
 			{
-				UseKeyButton[] values = EnumHelper.GetValues<UseKeyButton>();
-				for (int i = 0; i < values.Length; i++)
+				foreach (UseKeyButton value in EnumHelper.GetValues<UseKeyButton>())
 				{
-					UseKeyButton value = values[i];
 					// Lines map to buttons by position. Reordering or adding a UseKeyButton shifts
 					// which line belongs to which button. A missing line or an unknown key name keeps
 					// the current binding.
@@ -40,12 +38,10 @@ namespace QuickEscaper3.Game.Config
 		public static void Save()
 		{
 			// Overwrites the file in the same order Load reads it.
-			using (StreamWriter streamWriter = new StreamWriter("config.txt"))
+			using (StreamWriter streamWriter = new StreamWriter(path))
 			{
-				UseKeyButton[] values = EnumHelper.GetValues<UseKeyButton>();
-				for (int i = 0; i < values.Length; i++)
+				foreach (UseKeyButton value in EnumHelper.GetValues<UseKeyButton>())
 				{
-					UseKeyButton value = values[i];
 					streamWriter.WriteLine(UseKeyButtonEx.GetAtt(value).NowKey);
 				}
 			}

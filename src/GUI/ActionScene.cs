@@ -76,8 +76,7 @@ namespace QuickEscaper3.Game.GUI {
                 case GameMode.Last:
                     // Randomizer.GetNum(4) is assumed to return 0..3; any other value leaves the
                     // defaults set above.
-                    int ra = Randomizer.GetNum( 4 );
-                    switch( ra ) {
+                    switch( Randomizer.GetNum( 4 ) ) {
                         case 0: chip = BitmapResource.MapChipBack0; break;
                         case 1: chip = BitmapResource.MapChipBack1; break;
                         case 2: chip = BitmapResource.MapChipBack2; break;
@@ -189,13 +188,13 @@ namespace QuickEscaper3.Game.GUI {
             // クリッピング
             //========================================
             var rect = new RectangleF( OffsetX, OffsetY, MapWidth, 240 );
-            (dr.RenderTarget as RenderTarget).PushAxisAlignedClip( rect, AntialiasMode.Aliased );
+            dr.RenderTarget.PushAxisAlignedClip( rect, AntialiasMode.Aliased );
             // Map objects then use map coordinates; the renderer adds these offsets.
             dr.OffsetX = OffsetX;
             dr.OffsetY = OffsetY;
             this.RenderMapTiles( dr );
             this.RenderMapObjects( dr );
-            (dr.RenderTarget as RenderTarget).PopAxisAlignedClip();
+            dr.RenderTarget.PopAxisAlignedClip();
         }
 
         private void RenderMapTiles( DisplayRenderer dr ) {

@@ -94,10 +94,8 @@ namespace QuickEscaper3.Game.GUI
 
 		private void ResourceClear()
 		{
-			BitmapResource[] array = this.resources;
-			for (int i = 0; i < array.Length; i++)
+			foreach (BitmapResource value in this.resources)
 			{
-				BitmapResource value = array[i];
 				BitmapResourceEx.GetAtt(value).Unload();
 			}
 			// Forces a collection right after the unload, at the scene change.

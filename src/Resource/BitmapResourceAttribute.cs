@@ -76,7 +76,7 @@ namespace QuickEscaper3.Game.Resource {
                 // Converts the first frame to premultiplied 32-bit BGRA, the format Direct2D
                 // bitmaps accept here.
                 fc.Initialize( frame, PixelFormat.Format32bppPBGRA );
-                return Bitmap.FromWicBitmap( ( RenderTarget )dr.RenderTarget, fc );
+                return Bitmap.FromWicBitmap( dr.RenderTarget, fc );
             }
         }
     }

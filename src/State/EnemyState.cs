@@ -488,13 +488,10 @@ namespace QuickEscaper3.Game.State
         {
             PlayerState pl = PlayerState.Instance;
             WeaponState plWeapon = PlayerState.Instance.Weapon;
-            RectangleF plBody;
 
-            plBody = pl.BodyRect;
-            if (plBody.Intersects(BodyRect)) { pl.AddDamage(); }
+            if (pl.BodyRect.Intersects(BodyRect)) { pl.AddDamage(); }
 
-            plBody = pl.BodyRect;
-            if (plBody.Intersects(Weapon.BodyRect))
+            if (pl.BodyRect.Intersects(Weapon.BodyRect))
             {
                 // An idle enemy weapon does not hurt the player.
                 if (Weapon.IsUsing) pl.AddDamage();
