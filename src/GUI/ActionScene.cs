@@ -138,19 +138,19 @@ namespace QuickEscaper3.Game.GUI {
                 this.RenderPlayerState( dr );
                 this.RenderMap( dr );
             } else {
-                dr.DrawTextNormal( "・一時停止中", Color.Lime, OffsetY * 2, OffsetX );
+                dr.DrawTextNormal( "・一時停止中", Color.Lime, 100, 20 );
                 dr.DrawTextNormal(
                     UseKeyButtonEx.GetAtt( UseKeyButton.Pause ).NowKey + "キーを押して再開",
-                    Color.Lime, OffsetY * 2, OffsetY * 2
+                    Color.Lime, 100, 100
                     );
-                dr.DrawTextSmall( "・ランダムメッセージ", Color.Lime, OffsetY * 2 + 20, OffsetY + 200 );
-                dr.DrawTextSmall( randomMessage, Color.Lime, OffsetX, 275 );
+                dr.DrawTextSmall( "・ランダムメッセージ", Color.Lime, 120, 250 );
+                dr.DrawTextSmall( randomMessage, Color.Lime, 20, 275 );
             }
         }
 
         private void RenderPlayerState( DisplayRenderer dr ) {
             PlayerState player = PlayerState.Instance;
-            dr.DrawTextNormal( player.NowFloorText, Color.Lime, OffsetY + 125, 15 );
+            dr.DrawTextNormal( player.NowFloorText, Color.Lime, 175, 15 );
             dr.DrawTextNormal( "倍率 " + player.ScoreMultiple, Color.Lime, 310, 15 );
             dr.DrawTextNormal( player.ScoreText, Color.Lime, 275, 305 );
             RenderTime( dr );
@@ -161,10 +161,10 @@ namespace QuickEscaper3.Game.GUI {
             //========================================
             // 時間
             //========================================
-            dr.DrawImage( BitmapResource.Item1, Direction.Right, OffsetX, 15 );
+            dr.DrawImage( BitmapResource.Item1, Direction.Right, 20, 15 );
             // The full bar is a quarter of the map width, 100 pixels, scaled by the time left.
-            dr.FillRectangle( Color.Aqua, OffsetY + 5, 15, ActionScene.MapWidth * 0.25f * PlayerState.Instance.TimeBarWidthPercent, OffsetX );
-            dr.DrawRectangle( Color.Red, OffsetX * 0.1f, OffsetY + 5, 15, ActionScene.MapWidth * 0.25f, OffsetX );
+            dr.FillRectangle( Color.Aqua, 55, 15, ActionScene.MapWidth * 0.25f * PlayerState.Instance.TimeBarWidthPercent, 20 );
+            dr.DrawRectangle( Color.Red, 2, 55, 15, ActionScene.MapWidth * 0.25f, 20 );
         }
 
         private void RenderLife( DisplayRenderer dr ) {
@@ -179,7 +179,7 @@ namespace QuickEscaper3.Game.GUI {
                 if( i >= player.Life ) {
                     sprite = BitmapResource.DamageLife;
                 }
-                dr.DrawImage( sprite, Direction.Right, OffsetX + i * OffsetX * 1.2f, 305 );
+                dr.DrawImage( sprite, Direction.Right, 20 + i * 24, 305 );
             }
         }
 

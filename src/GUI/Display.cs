@@ -54,9 +54,8 @@ namespace QuickEscaper3.Game.GUI
 		private Form CreateForm()
 		{
 			Form form = new Form();
-			form.Text = "クイックエスケーパー3";
-			// Must stay equal to Width and Height.
-			form.ClientSize = new Size(440, 340);
+			form.Text = Program.Title;
+			form.ClientSize = new Size(Width, Height);
 			form.MaximizeBox = false;
 			form.FormBorderStyle = FormBorderStyle.FixedSingle;
 			form.Icon = Icon.ExtractAssociatedIcon(typeof(Display).Assembly.Location);

@@ -96,7 +96,7 @@ namespace QuickEscaper3.Game.State {
         /// <summary>
         /// プレイヤーの近くにいるかどうかの距離
         /// </summary>
-        public RectangleF NearRect { get { return new RectangleF( X - 30, Y, Width + Fps, Height ); } }
+        public RectangleF NearRect { get { return new RectangleF( X - 30, Y, Width + 60, Height ); } }
 
         /// <summary>
         /// 足場とプレイヤーの位置のオフセットＹ
@@ -225,16 +225,16 @@ namespace QuickEscaper3.Game.State {
         private void Move( KeyboardEvent e ) {
             // 左右移動
             if( e.IsUseKeyPress( UseKeyButton.Left ) ) {
-                // Accelerates 0.5 per frame up to Fps / 15, that is 4 pixels per frame.
+                // Accelerates 0.5 per frame up to 4 pixels per frame.
                 AddWalkSpeed += -0.5f;
-                if( AddWalkSpeed < -Fps / 15 ) {
-                    AddWalkSpeed = -Fps / 15;
+                if( AddWalkSpeed < -4 ) {
+                    AddWalkSpeed = -4;
                 }
                 Direction = Direction.Left;
             } else if( e.IsUseKeyPress( UseKeyButton.Right ) ) {
                 AddWalkSpeed += 0.5f;
-                if( AddWalkSpeed > Fps / 15 ) {
-                    AddWalkSpeed = Fps / 15;
+                if( AddWalkSpeed > 4 ) {
+                    AddWalkSpeed = 4;
                 }
                 Direction = Direction.Right;
             } else if( AddWalkSpeed < 0 ) {
