@@ -53,7 +53,7 @@ namespace QuickEscaper3.Game
         {
             // The range keeps the object's right edge within the 400-wide stage. For example, a
             // width of 20 gives X from 0 to 380.
-            return RandomUtil.NextFloat(random, 0, 400F - state.Width);
+            return RandomUtil.NextFloat(random, 0, GUI.ActionScene.MapWidth - state.Width);
         }
     }
 }

@@ -49,8 +49,8 @@ namespace QuickEscaper3.Game.State
             Direction = Direction.Right;
             // The door sits two door widths in from x = 400 and stands on the floor line y = 220,
             // so it rests on the floor whatever its sprite height.
-            X = 400 - Width * 2;
-            Y = 220 - Height;
+            X = ActionScene.MapWidth - Width * 2;
+            Y = ActionScene.MapHeight - Height;
         }
 
         public void Render(DisplayRenderer dr)

@@ -112,7 +112,7 @@ namespace QuickEscaper3.Game.State
             // 400 is treated as the stage width, so the shot is kept only while its left edge
             // stays within 0 to 400 minus its width. For example, a width of 10 allows X from 0 to
             // 390.
-            float right = 400F - Width;
+            float right = ActionScene.MapWidth - Width;
 
             X += Speed * Direction.GetHorizonFloat();
             if ((X < left) || (X > right))

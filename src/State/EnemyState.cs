@@ -53,10 +53,10 @@ namespace QuickEscaper3.Game.State
             {
                 // The right limit is 400 minus the sprite width, so the whole sprite stays within
                 // 0..400. Reaching a limit clamps X and turns the enemy around.
-                int NW = 0; float NE = 400 - Width;
+                int left = 0; float right = ActionScene.MapWidth - Width;
                 X += 1 * Direction.GetHorizonFloat();
-                if (X < NW) { X = NW; Direction = Direction.Right; }
-                else if (X > NE) { X = NE; Direction = Direction.Left; }
+                if (X < left) { X = left; Direction = Direction.Right; }
+                else if (X > right) { X = right; Direction = Direction.Left; }
             }
         }
 
@@ -72,10 +72,10 @@ namespace QuickEscaper3.Game.State
 
             public override void UpdataAction()
             {
-                int NW = 0; float NE = 400 - Width;
+                int left = 0; float right = ActionScene.MapWidth - Width;
                 X += 0.7f * Direction.GetHorizonFloat();
-                if (X < NW) { X = NW; Direction = Direction.Right; }
-                else if (X > NE) { X = NE; Direction = Direction.Left; }
+                if (X < left) { X = left; Direction = Direction.Right; }
+                else if (X > right) { X = right; Direction = Direction.Left; }
             }
         }
 
@@ -134,10 +134,10 @@ namespace QuickEscaper3.Game.State
 
             private void Move()
             {
-                int NW = 0; float NE = 400 - Width;
+                int left = 0; float right = ActionScene.MapWidth - Width;
                 X += 2 * Direction.GetHorizonFloat();
-                if (X < NW) { X = NW; Direction = Direction.Right; }
-                else if (X > NE) { X = NE; Direction = Direction.Left; }
+                if (X < left) { X = left; Direction = Direction.Right; }
+                else if (X > right) { X = right; Direction = Direction.Left; }
             }
         }
 
@@ -171,10 +171,10 @@ namespace QuickEscaper3.Game.State
 
             private void Move()
             {
-                int NW = 0; float NE = 400 - Width;
+                int left = 0; float right = ActionScene.MapWidth - Width;
                 X += 3 * Direction.GetHorizonFloat();
-                if (X < NW) { X = NW; Direction = Direction.Right; }
-                else if (X > NE) { X = NE; Direction = Direction.Left; }
+                if (X < left) { X = left; Direction = Direction.Right; }
+                else if (X > right) { X = right; Direction = Direction.Left; }
             }
         }
 
@@ -373,10 +373,10 @@ namespace QuickEscaper3.Game.State
 
             public override void UpdataAction()
             {
-                int NW = 0; float NE = 400 - Width;
+                int left = 0; float right = ActionScene.MapWidth - Width;
                 X += 0.2f * Direction.GetHorizonFloat();
-                if (X < NW) { X = NW; Direction = Direction.Right; }
-                else if (X > NE) { X = NE; Direction = Direction.Left; }
+                if (X < left) { X = left; Direction = Direction.Right; }
+                else if (X > right) { X = right; Direction = Direction.Left; }
             }
         }
 
@@ -442,7 +442,7 @@ namespace QuickEscaper3.Game.State
         {
             Life = MaxLife;
             X = Randomizer.GetRandomX(this);
-            Y = 220 - StartOffsetY;
+            Y = ActionScene.MapHeight - StartOffsetY;
 
             Weapon = new WeaponState(this);
         }

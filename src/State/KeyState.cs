@@ -50,7 +50,7 @@ namespace QuickEscaper3.Game.State
             Direction = Direction.Right;
             // Y is set after the position is reset because it depends on Height, which comes from
             // the sprite frame size.
-            Y = 220 - Height;
+            Y = ActionScene.MapHeight - Height;
         }
 
         public void Render(DisplayRenderer dr)
